@@ -62,6 +62,51 @@ namespace NTRILMA
 			InitializeBoard();
 		}
 
+		/// <summary>
+		/// Lays out the star, the players' points and the pieces of every seat that plays.
+		/// </summary>
+		public void InitializeBoard()
+		{
+			// The star is the union of two triangles of side BOARD_TR_LEN; their corners are the
+			// tips of the six points, clockwise as drawn from the top one.
+			int lo  = BOARD_TR_OFS;
+			int hi  = BOARD_SIZE - 1 - BOARD_TR_OFS;
+			int len = BOARD_TR_LEN - 1;
+			Point[] tips = { new Point(hi , hi - len) , new Point(lo + len , lo) , new Point(hi , hi) ,
+							 new Point(lo , lo + len) , new Point(hi - len , hi) , new Point(lo , lo) };
+			Color[] colors = { Color.Red , Color.Green , Color.DarkOrange , Color.Blue , Color.DarkViolet , Color.Teal };
+
+			for(int n = 0 ; n < NO_PLAYERS ; n ++)
+			{
+				trilmaPlayers[n].plColor = colors[n];
+				trilmaPlayers[n].plStartPoint = tips[n];
+				trilmaPlayers[n].plStartPos.Clear();
+			}
+
+			for(int i = 0 ; i < BOARD_SIZE ; i ++) 
+				for(int j = 0 ; j < BOARD_SIZE ; j ++) 
+				{
+					bool bInside = (i >= lo && j >= lo && i + j <= 2 * lo + len) || (i <= hi && j <= hi && i + j >= 2 * hi - len);
+					theBoard[i , j].Status = bInside ? TrilmaSquareStatus.InsideBoard : TrilmaSquareStatus.OutsideBoard;
+					theBoard[i , j].Piece = TrilmaSquare.EMPTY;
+					// A point holds the squares of the star nearer to its tip than BOARD_PL_TR.
+					for(int n = 0 ; n < NO_PLAYERS ; n ++)
+						if(bInside && CalculateDistance(new Point(i , j) , tips[n]) < BOARD_PL_TR)
+						{
+							trilmaPlayers[n].plStartPos.Add(new Point(i , j));
+							if(trilmaPlayers[n].plStatus != TrilmaPlayerStatus.None)
+								theBoard[i , j].Piece = n;
+						}
+				}
+
+			// Each player's goal is the point across the centre.
+			for(int n = 0 ; n < NO_PLAYERS ; n ++)
+			{
+				trilmaPlayers[n].plEndPos = trilmaPlayers[(n + NO_PLAYERS / 2) % NO_PLAYERS].plStartPos;
+				trilmaPlayers[n].plEndPoint = tips[(n + NO_PLAYERS / 2) % NO_PLAYERS];
+			}
+		}
+
 		public int CalculateDistance(System.Drawing.Point sourceP)
 		{
 			Point destP = trilmaPlayers[currentPlayer].plEndPoint;
@@ -158,7 +203,7 @@ namespace NTRILMA
 		{
 			// The first entry only marks the selected piece; real steps start at index 1, so a
 			// valid move needs at least two entries.
-			if(humanMove.Moves.Count < 1) 
+			if(humanMove.Moves.Count < 2) 
 				return false;
 			
 			TrilmaMove firstMove = (TrilmaMove)humanMove.Moves[0];
