@@ -464,6 +464,7 @@ namespace NTRILMA
 							{
 								g.DrawString(n7.ToString() , fnt , Brushes.Azure , rect1 , strF);
 							}
+							strF.Dispose();
 						}	
 					}
 				}
