@@ -375,9 +375,9 @@ namespace NTRILMA
 				if(bBackground != null)
 					g.DrawImage(bBackground , g.VisibleClipBounds);
 			
-				this.DrawPiece(g , (int)currentPlayer , bBitmap.Width - BITMAP_CS , 15);
+				this.DrawPiece(g , (int)currentPlayer , bBitmap.Width - BITMAP_CS , BITMAP_CS);
 				for(int i = 0 ; i < finishedPlayers.Count ; i ++) 
-					this.DrawPiece(g , (int)finishedPlayers[i] , 15 , (i + 1) * BITMAP_CS);
+					this.DrawPiece(g , (int)finishedPlayers[i] , BITMAP_CS , (i + 1) * BITMAP_CS);
 
 				int[] temp = new int[this.trilmaPlayers.Length];
 				int[] tempVal = new int[this.trilmaPlayers.Length];
@@ -418,7 +418,7 @@ namespace NTRILMA
 				{
 					Point p0 = trilmaPlayers[n0].plEndPoint;
 					System.Drawing.PointF pBmp = BoardPointToBitmapPoint(bBitmap , p0.X , p0.Y);
-					RectangleF rect = new RectangleF(pBmp.X - 11 , pBmp.Y - 11 , 22 , 22);
+					RectangleF rect = new RectangleF(pBmp.X - 11 , pBmp.Y - 11 , BITMAP_EP , BITMAP_EP);
 					using(SolidBrush bru = new SolidBrush(trilmaPlayers[n0].plColor))
 					{
 						g.FillEllipse(bru , rect);
@@ -433,7 +433,7 @@ namespace NTRILMA
 							PointF p0 = BoardPointToBitmapPoint(bBitmap , a , b);
 							if(theBoard[a , b].Piece == TrilmaSquare.EMPTY)
 							{
-								RectangleF rect = new RectangleF(p0.X - 5 , p0.Y - 5 , 10 , 10);
+								RectangleF rect = new RectangleF(p0.X - 5 , p0.Y - 5 , BITMAP_CSE , BITMAP_CSE);
 								g.FillEllipse(Brushes.Black , rect);
 							}
 							else
@@ -473,7 +473,7 @@ namespace NTRILMA
 
 		private void DrawPiece(Graphics g , int piece , float x , float y)
 		{
-			RectangleF rect = new RectangleF(x - 7 , y- 7, 15, 15);
+			RectangleF rect = new RectangleF(x - 7 , y- 7, BITMAP_CS, BITMAP_CS);
 			RectangleF rect1 = new RectangleF(x - 5 , y- 5, 5, 5);
 			using(SolidBrush bru = new SolidBrush(this.trilmaPlayers[piece].plColor))
 			{

@@ -420,7 +420,7 @@ namespace NTRILMA
 
 			// The statuses are written to the board before this check, so a rejected setup still
 			// leaves them changed; the dialog simply stays open.
-			if(trilmaBoard.L_CountPlayers() < 2) MessageBox.Show(TrilmaMessages.Setup_NotEnPlayers);
+			if(trilmaBoard.L_CountPlayers() < TrilmaBoard.NO_PLAYERS_MIN) MessageBox.Show(TrilmaMessages.Setup_NotEnPlayers);
 			else
 			{
 				// Setting the result before closing lets the caller of ShowDialog see OK only when
