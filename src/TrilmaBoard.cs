@@ -375,7 +375,7 @@ namespace NTRILMA
 				if(bBackground != null)
 					g.DrawImage(bBackground , g.VisibleClipBounds);
 			
-				this.DrawPiece(g , (int)currentPlayer , bBitmap.Width - BITMAP_CS , BITMAP_CS);
+				this.DrawPiece(g , currentPlayer , bBitmap.Width - BITMAP_CS , BITMAP_CS);
 				for(int i = 0 ; i < finishedPlayers.Count ; i ++) 
 					this.DrawPiece(g , (int)finishedPlayers[i] , BITMAP_CS , (i + 1) * BITMAP_CS);
 
@@ -497,15 +497,13 @@ namespace NTRILMA
 			float newX = (x - myY / 2) * e;
 			float newY = y * e2;
 					
-			System.Drawing.PointF pF = new PointF(newX , newY);
-
-			return pF;
+			return new PointF(newX , newY);
 		}
 
 		public System.Drawing.Point BitmapPointToBoardPoint(System.Windows.Forms.PictureBox pBitmap , int px , int py)
 		{
-			float pBW = ((System.Windows.Forms.PictureBox)pBitmap).Width;
-			float pBH = ((System.Windows.Forms.PictureBox)pBitmap).Height;
+			float pBW = pBitmap.Width;
+			float pBH = pBitmap.Height;
 			float e	  =  pBW / BOARD_SIZE;
 			float e2   =  pBH / BOARD_SIZE;
 
