@@ -238,18 +238,18 @@ namespace NTRILMA
 			if(theList.Count == 0)
 				return null;
 
-			TrilmaMoveSequence minItem = (TrilmaMoveSequence)theList[0];
+			TrilmaMoveSequence bestItem = (TrilmaMoveSequence)theList[0];
 		
 
 			foreach(TrilmaMoveSequence item in theList)
 			{
-				// The comparer returns a larger value for a better move, so this keeps the maximum
-				// despite the name minItem. Each comparison re-evaluates both sequences.
-				if(TrilmaMoveComparer.Comparer(this).Compare(minItem , item) < 0)
-					minItem = item;
+				// The comparer returns a larger value for a better move, so this keeps the maximum.
+				// Each comparison re-evaluates both sequences.
+				if(TrilmaMoveComparer.Comparer(this).Compare(bestItem , item) < 0)
+					bestItem = item;
 			}	
 
-			return minItem;
+			return bestItem;
 		}
 
 		private System.Collections.ArrayList GetAllMoves()
@@ -379,22 +379,22 @@ namespace NTRILMA
 				for(int i = 0 ; i < finishedPlayers.Count ; i ++) 
 					this.DrawPiece(g , (int)finishedPlayers[i] , BITMAP_CS , (i + 1) * BITMAP_CS);
 
-				int[] temp = new int[this.trilmaPlayers.Length];
-				int[] tempVal = new int[this.trilmaPlayers.Length];
+				int[] playerOrder = new int[this.trilmaPlayers.Length];
+				int[] playerDistance = new int[this.trilmaPlayers.Length];
 				for(int i = 0 ; i < this.trilmaPlayers.Length ; i ++) 
 				{
-					temp[i] = i;
-					tempVal[i] = GetPlayerPositionValue(i);
+					playerOrder[i] = i;
+					playerDistance[i] = GetPlayerPositionValue(i);
 				}
 						
 				// Sorts player numbers by their total distance to goal, so standings draw the
 				// closest player first.
-				Array.Sort(tempVal , temp);
+				Array.Sort(playerDistance , playerOrder);
 				int index = 0;
-				for(int i = 0 ; i < temp.Length; i ++)
-					if(trilmaPlayers[temp[i]].plStatus != TrilmaPlayerStatus.None)
+				for(int i = 0 ; i < playerOrder.Length; i ++)
+					if(trilmaPlayers[playerOrder[i]].plStatus != TrilmaPlayerStatus.None)
 					{
-						this.DrawPiece(g , temp[i] ,
+						this.DrawPiece(g , playerOrder[i] ,
 							BITMAP_CS +  index * BITMAP_CS ,
 							bBitmap.Height - 30);
 						index++;
@@ -414,12 +414,12 @@ namespace NTRILMA
 							}
 						}
 						
-				for(int n0 = 0 ; n0 < TrilmaBoard.NO_PLAYERS ; n0 ++)
+				for(int player = 0 ; player < TrilmaBoard.NO_PLAYERS ; player ++)
 				{
-					Point p0 = trilmaPlayers[n0].plEndPoint;
-					System.Drawing.PointF pBmp = BoardPointToBitmapPoint(bBitmap , p0.X , p0.Y);
+					Point pEnd = trilmaPlayers[player].plEndPoint;
+					System.Drawing.PointF pBmp = BoardPointToBitmapPoint(bBitmap , pEnd.X , pEnd.Y);
 					RectangleF rect = new RectangleF(pBmp.X - 11 , pBmp.Y - 11 , BITMAP_EP , BITMAP_EP);
-					using(SolidBrush bru = new SolidBrush(trilmaPlayers[n0].plColor))
+					using(SolidBrush bru = new SolidBrush(trilmaPlayers[player].plColor))
 					{
 						g.FillEllipse(bru , rect);
 					}
@@ -430,14 +430,14 @@ namespace NTRILMA
 					{
 						if(theBoard[a , b].Status  == TrilmaSquareStatus.InsideBoard)
 						{
-							PointF p0 = BoardPointToBitmapPoint(bBitmap , a , b);
+							PointF pFSquare = BoardPointToBitmapPoint(bBitmap , a , b);
 							if(theBoard[a , b].Piece == TrilmaSquare.EMPTY)
 							{
-								RectangleF rect = new RectangleF(p0.X - 5 , p0.Y - 5 , BITMAP_CSE , BITMAP_CSE);
+								RectangleF rect = new RectangleF(pFSquare.X - 5 , pFSquare.Y - 5 , BITMAP_CSE , BITMAP_CSE);
 								g.FillEllipse(Brushes.Black , rect);
 							}
 							else
-								this.DrawPiece(g , theBoard[a , b].Piece , p0.X , p0.Y);
+								this.DrawPiece(g , theBoard[a , b].Piece , pFSquare.X , pFSquare.Y);
 						}
 					}
 				if(humanMove.Moves.Count > 0)
@@ -445,24 +445,24 @@ namespace NTRILMA
 					using(Pen p = new Pen(Color.Black ,3))
 					{
 						Point pBase = ((TrilmaMove)humanMove.Moves[0]).srcPoint;
-						PointF pF0 = this.BoardPointToBitmapPoint(bBitmap , pBase.X , pBase.Y);
+						PointF pFBase = this.BoardPointToBitmapPoint(bBitmap , pBase.X , pBase.Y);
 						// The 15-pixel box is offset by 7 so it is centred on the point.
-						Rectangle rect = new Rectangle((int)pF0.X - 7 , (int)pF0.Y - 7 , BITMAP_CS , BITMAP_CS);
+						Rectangle rect = new Rectangle((int)pFBase.X - 7 , (int)pFBase.Y - 7 , BITMAP_CS , BITMAP_CS);
 						g.DrawRectangle(p , rect);
 
-						for(int n7 = 1 ; n7 < humanMove.Moves.Count ; n7 ++) 
+						for(int step = 1 ; step < humanMove.Moves.Count ; step ++) 
 						{
-							TrilmaMove t = (TrilmaMove)humanMove.Moves[n7];
-							Point p7 = t.destPoint;
-							PointF pF7 = this.BoardPointToBitmapPoint(bBitmap , p7.X , p7.Y);
-							Rectangle rect1 = new Rectangle((int)pF7.X - 7 , (int)pF7.Y - 7 , BITMAP_CS , BITMAP_CS);
-							g.DrawRectangle(p , rect1);
+							TrilmaMove t = (TrilmaMove)humanMove.Moves[step];
+							Point pStep = t.destPoint;
+							PointF pFStep = this.BoardPointToBitmapPoint(bBitmap , pStep.X , pStep.Y);
+							Rectangle rectStep = new Rectangle((int)pFStep.X - 7 , (int)pFStep.Y - 7 , BITMAP_CS , BITMAP_CS);
+							g.DrawRectangle(p , rectStep);
 							System.Drawing.StringFormat strF = new System.Drawing.StringFormat();
 							strF.Alignment = System.Drawing.StringAlignment.Center;
 							strF.LineAlignment = System.Drawing.StringAlignment.Center;
 							using(System.Drawing.Font fnt = new Font("Tahoma" , 6.0f , System.Drawing.FontStyle.Bold))
 							{
-								g.DrawString(n7.ToString() , fnt , Brushes.Azure , rect1 , strF);
+								g.DrawString(step.ToString() , fnt , Brushes.Azure , rectStep , strF);
 							}
 							strF.Dispose();
 						}	
@@ -474,12 +474,12 @@ namespace NTRILMA
 		private void DrawPiece(Graphics g , int piece , float x , float y)
 		{
 			RectangleF rect = new RectangleF(x - 7 , y- 7, BITMAP_CS, BITMAP_CS);
-			RectangleF rect1 = new RectangleF(x - 5 , y- 5, 5, 5);
+			RectangleF rectHighlight = new RectangleF(x - 5 , y- 5, 5, 5);
 			using(SolidBrush bru = new SolidBrush(this.trilmaPlayers[piece].plColor))
 			{
 				g.FillEllipse(bru , rect);
 				g.DrawEllipse(Pens.Black , rect);
-				g.FillEllipse(Brushes.White , rect1);
+				g.FillEllipse(Brushes.White , rectHighlight);
 
 			}
 		}
@@ -489,29 +489,29 @@ namespace NTRILMA
 
 			float bmpW = bBitmap.Width;
 			float bmpH = bBitmap.Height;
-			float e	   = bmpW / BOARD_SIZE;
-			float e2    = bmpH / BOARD_SIZE;
+			float cellW = bmpW / BOARD_SIZE;
+			float cellH = bmpH / BOARD_SIZE;
 			// Rows are skewed so the rhombic coordinates render as a hexagonal layout: each row
 			// shifts horizontally by half a cell per row from the centre row 10.
-			float myY = (BOARD_SIZE - 1) / 2 - y;
-			float newX = (x - myY / 2) * e;
-			float newY = y * e2;
+			float rowsFromCentre = (BOARD_SIZE - 1) / 2 - y;
+			float newX = (x - rowsFromCentre / 2) * cellW;
+			float newY = y * cellH;
 					
 			return new PointF(newX , newY);
 		}
 
-		public System.Drawing.Point BitmapPointToBoardPoint(System.Windows.Forms.PictureBox pBitmap , int px , int py)
+		public System.Drawing.Point BitmapPointToBoardPoint(System.Windows.Forms.PictureBox pbBoard , int px , int py)
 		{
-			float pBW = pBitmap.Width;
-			float pBH = pBitmap.Height;
-			float e	  =  pBW / BOARD_SIZE;
-			float e2   =  pBH / BOARD_SIZE;
+			float pBW = pbBoard.Width;
+			float pBH = pbBoard.Height;
+			float cellW =  pBW / BOARD_SIZE;
+			float cellH =  pBH / BOARD_SIZE;
 
-			int newY   = Convert.ToInt32(py / e2);
+			int newY   = Convert.ToInt32(py / cellH);
 			// Inverts the skew of BoardPointToBitmapPoint; the 0.5 and the quarter-cell shift
 			// adjust rounding to the nearest square.
-			float n    = ((BOARD_SIZE - 1) / 2 + 0.5f) - newY;
-			int newX   = Convert.ToInt32((px - e / BOARD_CHK_LR) / e + (n / 2));
+			float rowsFromCentre = ((BOARD_SIZE - 1) / 2 + 0.5f) - newY;
+			int newX   = Convert.ToInt32((px - cellW / BOARD_CHK_LR) / cellW + (rowsFromCentre / 2));
 
 			return new System.Drawing.Point(newX , newY);
 
@@ -524,8 +524,8 @@ namespace NTRILMA
 			if(player.plStatus == TrilmaPlayerStatus.None)
 				return true;
 			// A player is finished only when every goal square holds that player's piece.
-			foreach(System.Drawing.Point p0 in player.plEndPos)
-				if(theBoard[p0.X , p0.Y].Piece != playerNo)
+			foreach(System.Drawing.Point pEnd in player.plEndPos)
+				if(theBoard[pEnd.X , pEnd.Y].Piece != playerNo)
 					return false;
 			return true;
 		}
